@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum MoveTo {
+	up,
+	right,
+	down,
+	left,
+	zero
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MusicList {
+	None,
+	MenuMusic,
+	Music2,
+	Music3
+}
