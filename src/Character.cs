@@ -243,13 +243,13 @@ public abstract class Character : Moving
             Immortality = true;
             gameObject.AddComponent<Rigidbody>();
             DropingTurn();
-            if (Direction == Moving.MoveTo.up)
+            if (Direction == MoveTo.up)
                 gameObject.rigidbody.AddForce(new Vector3(0f, 0f, -70f));
-            if (Direction == Moving.MoveTo.down)
+            if (Direction == MoveTo.down)
                 gameObject.rigidbody.AddForce(new Vector3(0f, 0f, 70f));
-            if (Direction == Moving.MoveTo.right)
+            if (Direction == MoveTo.right)
                 gameObject.rigidbody.AddForce(new Vector3(-70f, 0f, 0f));
-            if (Direction == Moving.MoveTo.left)
+            if (Direction == MoveTo.left)
                 gameObject.rigidbody.AddForce(new Vector3(70f, 0f, 0f));
         }
     }

@@ -60,7 +60,7 @@ public class My3DGuiLineNumbers : MonoBehaviour
     /// Отображение чисел
     /// </summary>
     /// <param name="s">Строка с числом</param>
-    public void SetNumber(string s, bool fontBlack)
+    public void SetNumber(string s, bool fontBlack = false)
     {
         Reset(); //Сброс текста
 

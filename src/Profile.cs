@@ -318,7 +318,7 @@ public static class Profile
         return array;
     }
     //Set open level status
-    public static void SetLevelOpen(int level, bool flag)
+    public static void SetLevelOpen(int level, bool flag=true)
     {
         if(level<=MapLevel.End_level)
         {
