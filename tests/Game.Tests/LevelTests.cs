@@ -65,6 +65,12 @@ public class LevelTests
         p = Play.Start("SelectLevels", prefs);
         p.Run("wait 0.5\nclick back\nwait 1");
         Assert.Equal("Menu", Application.loadedLevelName);
+
+        Profile.NameRename(Profile.ActiveProfile, Profile.CHEATCODE);
+        p = Play.Start("SelectLevels", prefs);
+        p.Run("wait 0.1\nclick next");
+        Assert.False(Play.Blocked("play"));
+        Assert.DoesNotContain("shows: lock", p.Do("show"));
     }
 
     [Fact]
