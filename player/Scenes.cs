@@ -87,7 +87,7 @@ public static class Scenes
         return a;
     }
 
-    // A 3D number of `places` digits; place k stands k steps left of the first.
+    // A 3D number of `places` digits; place k stands k steps left of place 0, the last digit.
     static My3DGuiNumber Number(string name, Transform parent, float x, float y, float z, int places)
     {
         GameObject go = Shown(name, parent, x, y, z);

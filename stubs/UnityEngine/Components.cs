@@ -187,7 +187,6 @@ namespace UnityEngine
                     best = t;
                     hit = true;
                     hitInfo.point = ray.GetPoint(t);
-                    hitInfo.distance = t;
                     hitInfo.transform = box.transform;
                 }
             }
@@ -195,13 +194,10 @@ namespace UnityEngine
         }
     }
 
+    // A body of mass 1 under gravity.
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
-        public float mass = 1f;
-        public bool useGravity = true;
-        Vector3 force, torque;
+        Vector3 velocity, angularVelocity, force, torque;
 
         public void AddForce(Vector3 f)
         {
@@ -216,13 +212,9 @@ namespace UnityEngine
         // One fixed step: forces act over the step, gravity pulls, velocity moves and turns it.
         internal void Step(float dt)
         {
-            velocity += force / mass * dt;
-            angularVelocity += torque / mass * dt;
+            velocity += (force + new Vector3(0f, -9.81f, 0f)) * dt;
+            angularVelocity += torque * dt;
             force = torque = Vector3.zero;
-            if (useGravity)
-            {
-                velocity += new Vector3(0f, -9.81f, 0f) * dt;
-            }
             transform.position += velocity * dt;
             float angle = angularVelocity.magnitude * dt * Mathf.Rad2Deg;
             if (angle > 0f)

@@ -310,7 +310,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Transform transform;
     }
 
@@ -318,7 +317,6 @@ namespace UnityEngine
     {
         public int width;
         public int height;
-        public int refreshRate;
     }
 
     public static class Mathf

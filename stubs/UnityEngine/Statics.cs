@@ -90,7 +90,7 @@ namespace UnityEngine
                 Resolution[] list = new Resolution[modes.Length / 2];
                 for (int i = 0; i < list.Length; i++)
                 {
-                    list[i] = new Resolution { width = modes[2 * i], height = modes[2 * i + 1], refreshRate = 60 };
+                    list[i] = new Resolution { width = modes[2 * i], height = modes[2 * i + 1] };
                 }
                 return list;
             }

@@ -131,11 +131,6 @@ namespace UnityEngine
             return new Vector3(v.x / scale.x, v.y / scale.y, v.z / scale.z);
         }
 
-        internal Vector3 InverseTransformDirection(Vector3 d)
-        {
-            return Quaternion.Inverse(rotation) * d;
-        }
-
         public void Rotate(Vector3 eulerAngles)
         {
             localRotation = localRot * Quaternion.Euler(eulerAngles);
