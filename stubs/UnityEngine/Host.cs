@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<KeyValuePair<Object, float>> destroyTimers = new List<KeyValuePair<Object, float>>();
         static bool building;
-        static float fixedTime;
+        static float gameTime, fixedTime;
         static GameObject clickTarget;
 
         internal static readonly List<string> sounds = new List<string>();
@@ -48,7 +48,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             destroyTimers.Clear();
             building = false;
-            fixedTime = 0f;
+            gameTime = fixedTime = 0f;
             clickTarget = null;
             sounds.Clear();
             music.Clear();
@@ -245,7 +245,7 @@ namespace UnityEngine
         {
             if (t > 0f)
             {
-                destroyTimers.Add(new KeyValuePair<Object, float>(obj, t));
+                destroyTimers.Add(new KeyValuePair<Object, float>(obj, gameTime + t));
             }
             else
             {
@@ -380,6 +380,7 @@ namespace UnityEngine
             Time.realtimeSinceStartup += dt;
             float delta = dt * Time.timeScale;
             Time.deltaTime = delta;
+            gameTime += delta;
             if (clickTarget != null)
             {
                 foreach (Component c in clickTarget.components.ToArray())
@@ -415,11 +416,9 @@ namespace UnityEngine
             }
             for (int i = destroyTimers.Count - 1; i >= 0; i--)
             {
-                KeyValuePair<Object, float> timer = destroyTimers[i];
-                destroyTimers[i] = new KeyValuePair<Object, float>(timer.Key, timer.Value - delta);
-                if (timer.Value - delta <= 0f)
+                if (gameTime >= destroyTimers[i].Value)
                 {
-                    destroyQueue.Add(timer.Key);
+                    destroyQueue.Add(destroyTimers[i].Key);
                     destroyTimers.RemoveAt(i);
                 }
             }

@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -161,41 +161,22 @@ namespace UnityEngine
         {
             file = path;
             keys.Clear();
-            if (path != null && File.Exists(path))
+            string text = path != null && File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+            if (text.Trim().Length > 0)
             {
-                foreach (string line in File.ReadAllLines(path))
+                foreach (KeyValuePair<string, string> k in JsonSerializer.Deserialize<Dictionary<string, string>>(text))
                 {
-                    int tab = line.IndexOf('\t');
-                    if (tab > 0)
-                    {
-                        keys[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
-                    }
+                    keys[k.Key] = k.Value;
                 }
             }
         }
 
-        static string Escape(string s)
-        {
-            return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n");
-        }
-
-        static string Unescape(string s)
-        {
-            return s.Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\");
-        }
-
         static void Save()
         {
-            if (file == null)
+            if (file != null)
             {
-                return;
+                File.WriteAllText(file, JsonSerializer.Serialize(keys));
             }
-            StringBuilder text = new StringBuilder();
-            foreach (KeyValuePair<string, string> k in keys)
-            {
-                text.Append(Escape(k.Key)).Append('\t').Append(Escape(k.Value)).Append('\n');
-            }
-            File.WriteAllText(file, text.ToString());
         }
 
         static void Set(string key, string value)
