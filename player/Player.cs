@@ -158,7 +158,7 @@ public class Player
     }
 
     // The newest object on the screen with that name.
-    static GameObject Find(string name)
+    public static GameObject Find(string name)
     {
         return Host.Objects.LastOrDefault(go => go.name == name || go.name == name + "(Clone)");
     }

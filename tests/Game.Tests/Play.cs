@@ -43,7 +43,7 @@ public static class Play
 
     public static GameObject Named(string name)
     {
-        return Host.Objects.LastOrDefault(o => o.name == name || o.name == name + "(Clone)");
+        return Player.Find(name);
     }
 
     public static bool Blocked(string button)
