@@ -1,5 +1,6 @@
 // Starts the PC build (or the iOS one) at the Logo scene and runs the commands typed on standard
-// input, one a line, until quit or the end of the input.
+// input, one a line, until quit or the end of the input; on quit it prints the addresses opened since
+// the last show.
 using System;
 
 public static class Program
@@ -39,6 +40,10 @@ public static class Program
             {
                 Console.WriteLine(output.TrimEnd());
             }
+        }
+        if (UnityEngine.Host.Quitted && UnityEngine.Host.Urls.Count > 0)
+        {
+            Console.WriteLine("opened: " + string.Join(", ", UnityEngine.Host.Urls));
         }
         return 0;
     }
