@@ -125,7 +125,8 @@ public static class ScreenPrint
         return to == MoveTo.up ? "^" : to == MoveTo.down ? "v" : to == MoveTo.left ? "<" : to == MoveTo.right ? ">" : "?";
     }
 
-    static (int, int) TileOf(Component c)
+    // The board tile (x, z) the object stands on.
+    public static (int, int) TileOf(Component c)
     {
         return (Mathf.RoundToInt(c.transform.position.x), Mathf.RoundToInt(c.transform.position.z));
     }

@@ -272,20 +272,7 @@ namespace UnityEngine
             get { return states[name]; }
         }
 
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (AnimationState s in states.Values)
-                {
-                    if (s.playing)
-                    {
-                        return true;
-                    }
-                }
-                return false;
-            }
-        }
+        public bool isPlaying { get { return Playing != null; } }
 
         public string Playing
         {

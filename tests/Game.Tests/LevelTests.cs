@@ -6,11 +6,6 @@ using Xunit;
 
 public class LevelTests
 {
-    static (int, int) Tile(Component c)
-    {
-        return (Mathf.RoundToInt(c.transform.position.x), Mathf.RoundToInt(c.transform.position.z));
-    }
-
     static CharacterSheep Sheep()
     {
         return Play.One<CharacterSheep>();
@@ -77,16 +72,16 @@ public class LevelTests
     public void LevelLoadPlacesTheUnitsFloorAndCoinsAndShowsTheLevelNumber()
     {
         Player p = Play.Level(2);
-        Assert.Equal((2, 5), Tile(Sheep()));
+        Assert.Equal((2, 5), ScreenPrint.TileOf(Sheep()));
         Assert.Equal(MoveTo.left, Sheep().Direction);
-        Assert.Equal((9, 5), Tile(Play.One<CharacterEnemy>()));
+        Assert.Equal((9, 5), ScreenPrint.TileOf(Play.One<CharacterEnemy>()));
         Assert.Equal(MoveTo.right, Play.One<CharacterEnemy>().Direction);
-        Assert.Equal((7, 7), Tile(Play.One<Barn>()));
+        Assert.Equal((7, 7), ScreenPrint.TileOf(Play.One<Barn>()));
         Assert.Equal(98, Host.Live<MapFloor>().Count());
         Assert.False(MapFloor.FloorIs(7, 8) || MapFloor.FloorIs(4, 8));
         Coin[] coins = Host.Live<Coin>().ToArray();
-        Assert.Equal(3, coins.Select(Tile).Distinct().Count());
-        Assert.DoesNotContain(coins, c => new[] { (2, 5), (9, 5), (7, 7), (7, 8), (4, 8) }.Contains(Tile(c)));
+        Assert.Equal(3, coins.Select(ScreenPrint.TileOf).Distinct().Count());
+        Assert.DoesNotContain(coins, c => new[] { (2, 5), (9, 5), (7, 7), (7, 8), (4, 8) }.Contains(ScreenPrint.TileOf(c)));
         Assert.True(MapFence.FenceIs(10, 3, MoveTo.left) && MapFence.FenceIs(4, 1, MoveTo.up));
         Assert.Contains("shows: backdrop 1", p.Do("show"));
 
@@ -138,13 +133,13 @@ public class LevelTests
     {
         Player p = Play.Level(0);
         p.Wait(1.2f);
-        Assert.Equal((4, 2), Tile(Sheep()));
+        Assert.Equal((4, 2), ScreenPrint.TileOf(Sheep()));
         p.Wait(3.4f);
-        Assert.Equal((10, 2), Tile(Sheep()));
+        Assert.Equal((10, 2), ScreenPrint.TileOf(Sheep()));
         Assert.Equal(MoveTo.up, Sheep().Direction);
         p.Wait(1f);
         Assert.Equal(MoveTo.right, Sheep().Direction);
-        Assert.Equal(1, Tile(Sheep()).Item2);
+        Assert.Equal(1, ScreenPrint.TileOf(Sheep()).Item2);
     }
 
     [Fact]
@@ -163,7 +158,7 @@ public class LevelTests
                 farthest = System.Math.Max(farthest, gap);
             }
         }
-        Assert.Equal((6, 7), Tile(Sheep()));
+        Assert.Equal((6, 7), ScreenPrint.TileOf(Sheep()));
         Assert.Equal(MoveTo.down, Sheep().Direction);
         Assert.True(closest > 0.99f && farthest > 1.01f, "the sheep behind kept " + closest + " to " + farthest);
     }
@@ -172,13 +167,13 @@ public class LevelTests
     public void ReversingArrowsTurnSheepBackAndDecorationsTurnThemAside()
     {
         Player p = Play.Level(3);
-        CharacterSheep sheep = Host.Live<CharacterSheep>().Single(s => Tile(s) == (10, 5));
+        CharacterSheep sheep = Host.Live<CharacterSheep>().Single(s => ScreenPrint.TileOf(s) == (10, 5));
         p.Wait(2.2f);
         Assert.Equal(MoveTo.left, sheep.Direction);
-        Assert.Equal((8, 5), Tile(sheep));
+        Assert.Equal((8, 5), ScreenPrint.TileOf(sheep));
         p.Wait(2.8f);
         Assert.Equal(MoveTo.right, sheep.Direction);
-        Assert.Equal(4, Tile(sheep).Item2);
+        Assert.Equal(4, ScreenPrint.TileOf(sheep).Item2);
     }
 
     [Fact]
@@ -226,7 +221,7 @@ public class LevelTests
         Arrow(p, 4, 5, 0, 1);
         CharacterSheep sheep = Sheep();
         Until(p, () => sheep.GetComponent<Rigidbody>() != null, 4f);
-        Assert.Equal((4, 8), Tile(sheep));
+        Assert.Equal((4, 8), ScreenPrint.TileOf(sheep));
         p.Wait(0.4f);
         Assert.True(sheep != null && sheep.transform.position.y < 0f);
         p.Wait(0.2f);
@@ -261,16 +256,16 @@ public class LevelTests
     public void TeleportsHideASheepHalfASecondAndLetItOutOfThePartner()
     {
         Player p = Play.Level(3);
-        CharacterSheep sheep = Host.Live<CharacterSheep>().Single(s => Tile(s) == (2, 2));
+        CharacterSheep sheep = Host.Live<CharacterSheep>().Single(s => ScreenPrint.TileOf(s) == (2, 2));
         Until(p, () => sheep.Immortality, 3f);
-        Assert.Equal((5, 2), Tile(sheep));
+        Assert.Equal((5, 2), ScreenPrint.TileOf(sheep));
         Assert.DoesNotContain(sheep.GetComponentsInChildren<Renderer>(), r => r.enabled);
         p.Wait(0.45f);
-        Assert.Equal((5, 2), Tile(sheep));
+        Assert.Equal((5, 2), ScreenPrint.TileOf(sheep));
         p.Wait(0.1f);
-        Assert.Equal((5, 8), Tile(sheep));
+        Assert.Equal((5, 8), ScreenPrint.TileOf(sheep));
         p.Wait(0.6f);
-        Assert.Equal((6, 8), Tile(sheep));
+        Assert.Equal((6, 8), ScreenPrint.TileOf(sheep));
         Assert.Equal(MoveTo.left, sheep.Direction);
     }
 
