@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
@@ -23,7 +24,7 @@ public class SceneLogo : MonoBehaviour
 		useGUILayout = false;
 	}
 	
-	private void Start()
+	private IEnumerator Start()
 	{
 		patch = Application.dataPath + "/Logo/";
 		
@@ -36,6 +37,7 @@ public class SceneLogo : MonoBehaviour
 			};
 		};
 		
+		if(listLogo.Count > 0) yield return listLogo[0];
 		SetLogo();
 		
 		if(listLogo.Count == 0)

@@ -3,6 +3,7 @@
 // on simulated time, loads the scenes a player registers, makes copies of prefabs, takes the input
 // a player feeds and records the sounds played and the URLs opened.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -15,6 +16,7 @@ namespace UnityEngine
         static readonly Dictionary<(System.Type, string), MethodInfo> messages = new Dictionary<(System.Type, string), MethodInfo>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<KeyValuePair<Object, float>> destroyTimers = new List<KeyValuePair<Object, float>>();
+        static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> routines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
         static bool building;
         static float gameTime, fixedTime;
         static GameObject clickTarget;
@@ -145,21 +147,22 @@ namespace UnityEngine
             return m;
         }
 
-        static void Send(MonoBehaviour mb, string message)
+        static object Send(MonoBehaviour mb, string message)
         {
             MethodInfo m = Find(mb.GetType(), message);
             if (m == null)
             {
-                return;
+                return null;
             }
             try
             {
-                m.Invoke(mb, null);
+                return m.Invoke(mb, null);
             }
             catch (TargetInvocationException e)
             {
                 Errors.Add(mb.GetType().Name + "." + message + ": " + e.InnerException);
                 Console.Error.WriteLine(Errors[Errors.Count - 1]);
+                return null;
             }
         }
 
@@ -393,6 +396,14 @@ namespace UnityEngine
                 clickTarget = null;
             }
             StartNew();
+            // A Start written as a coroutine runs to each yield, and goes on once the WWW it waits on is done.
+            foreach (KeyValuePair<MonoBehaviour, IEnumerator> r in routines.ToArray())
+            {
+                if (r.Key.destroyed || !(r.Value.Current is WWW w && !w.isDone) && !r.Value.MoveNext())
+                {
+                    routines.Remove(r);
+                }
+            }
             fixedTime += delta;
             while (fixedTime >= Time.fixedDeltaTime - 1e-5f)
             {
@@ -438,7 +449,10 @@ namespace UnityEngine
                     if (mb.awoken && !mb.started && !mb.destroyed)
                     {
                         mb.started = more = true;
-                        Send(mb, "Start");
+                        if (Send(mb, "Start") is IEnumerator routine)
+                        {
+                            routines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(mb, routine));
+                        }
                     }
                 }
             }

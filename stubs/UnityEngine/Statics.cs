@@ -302,16 +302,22 @@ namespace UnityEngine
         }
     }
 
-    // Reads file:// URLs; a picture becomes a texture named after its file.
+    // Reads file:// URLs, done by the next frame; a picture becomes a texture named after its file,
+    // and until then the texture is a blank one.
     public class WWW
     {
+        readonly int frame = Time.frameCount;
+        readonly Texture2D loaded;
+
         public WWW(string url)
         {
             string path = url.StartsWith("file://") ? url.Substring(7) : url;
             File.ReadAllBytes(path);
-            texture = new Texture2D { name = Path.GetFileName(path) };
+            loaded = new Texture2D { name = Path.GetFileName(path) };
         }
 
-        public Texture2D texture { get; private set; }
+        public bool isDone { get { return Time.frameCount > frame; } }
+
+        public Texture2D texture { get { return isDone ? loaded : new Texture2D(); } }
     }
 }
