@@ -332,7 +332,7 @@ public class ControllerTime : MonoBehaviour {
 		}
 	}
 	public static bool DecSecond () {
-		if (SceneLevels.thisLink.timeMinutesToEnd >= 0 && SceneLevels.thisLink.timeSecondsToEnd > 0) {
+		if (SceneLevels.thisLink.timeMinutesToEnd > 0 || SceneLevels.thisLink.timeSecondsToEnd > 0) {
 			SceneLevels.thisLink.timeSecondsToEnd --;
 			if (SceneLevels.thisLink.timeSecondsToEnd < 0) {
 				if (SceneLevels.thisLink.timeMinutesToEnd > 0) {

@@ -67,12 +67,13 @@ public class ControllerTouch : ControllerInput {
 				if (hit.transform.tag != "ColFloor") { _clickOnButtom = true; TouchInButton(hit.transform.gameObject); } 
 			}
 		}
+		if (_clickOnButtom) ReturnClick();
 	}
 	void TouchInButton (GameObject go) {
 		if (Pick) {
 			MonoBehaviour mb = go.GetComponent<MonoBehaviour>();
 			PanelButton button = mb as PanelButton;
-			button.OnMouseDown();
+			if (button != null) button.OnMouseDown();
 		}
 	}
 	static void ReturnClick () {

@@ -97,7 +97,7 @@ public class HelpElement : MonoBehaviour {
 	}
 	private bool Show {
 		set {
-			show = true;
+			show = value;
 			Renderer[] rs = GetComponentsInChildren<Renderer>();
 			foreach (Renderer r in rs) {
 				r.enabled = value;	

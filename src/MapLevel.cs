@@ -129,7 +129,7 @@ public class MapLevel : MonoBehaviour {
             }
             for(int i=0;i<3;i++) {
                 GameObject coin=(GameObject)Instantiate(prefCoin);
-                int nPoss=UnityEngine.Random.Range(0, posForCoind.Count-1);
+                int nPoss=UnityEngine.Random.Range(0, posForCoind.Count);
                 Vector3 v=posForCoind[nPoss];
                 posForCoind.Remove(v);
                 coin.transform.position=v;

@@ -145,6 +145,15 @@ public class My3DGuiNumber : MonoBehaviour
             else
                 break;
         }
+        for (int k = l; k < length; k++)
+        {
+            if (howNumber[k] >= 0) //Удалить старшие цифры прежнего, более длинного числа
+            {
+                Destroy(listNumbers[k]);
+                listNumbers[k] = null;
+                howNumber[k] = -1;
+            }
+        }
     }
 
     /// <summary>

@@ -26,7 +26,10 @@ public class PanelCloseBack : MonoBehaviour
     void Start()
     {
         if (startIsOpen)
+        {
             Open();
+            startIsOpen = false;
+        }
     }
 
     void Update()

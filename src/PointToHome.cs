@@ -26,12 +26,12 @@ public class PointToHome : MonoBehaviour {
 		
 		if (!animTo) {
 			animY += animTime * 2 * Time.deltaTime;
-			arrow.localPosition = new Vector3(arrow.localPosition.x, _transform.position.y + animStartY + animY, arrow.localPosition.z);
+			arrow.localPosition = new Vector3(arrow.localPosition.x, animStartY + animY, arrow.localPosition.z);
 			if (animY > animTime) animTo = !animTo;
 		}
 		else {
 			animY -= animTime * 2 * Time.deltaTime;
-			arrow.localPosition = new Vector3(arrow.localPosition.x, _transform.position.y + animStartY + animY, arrow.localPosition.z);
+			arrow.localPosition = new Vector3(arrow.localPosition.x, animStartY + animY, arrow.localPosition.z);
 			if (animY <= 0) animTo = !animTo;
 		}
 	}

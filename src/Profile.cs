@@ -477,7 +477,7 @@ public static class Profile
     #region Amount Stars for level (not player)
     public static int GetAmountStars(int level)
     {
-        string key=ActiveProfile.ToString()+"#"+Keys.AmountStars.ToString();
+        string key=ActiveProfile.ToString()+"#"+Keys.AmountStars.ToString()+"#"+level;
         if(!PlayerPrefs.HasKey(key))
         {
            return 0;
@@ -487,7 +487,7 @@ public static class Profile
     
     public static void SetAmountStars(int level, int stars)
     {
-        string key=ActiveProfile.ToString()+"#"+Keys.AmountStars.ToString();
+        string key=ActiveProfile.ToString()+"#"+Keys.AmountStars.ToString()+"#"+level;
         //Нет автосоздания в get
         PlayerPrefs.SetInt(key, stars);
     }
@@ -586,6 +586,14 @@ public static class Profile
             if(PlayerPrefs.HasKey(key))
             {
                 PlayerPrefs.DeleteKey(key);
+            }
+            for(int i=0; i<=MAX_LEVELS; i++)
+            {
+                key=nomberProfile+"#"+Keys.AmountStars.ToString()+"#"+i;
+                if(PlayerPrefs.HasKey(key))
+                {
+                    PlayerPrefs.DeleteKey(key);
+                }
             }
             //ActiveDefault
             if(ActiveProfile==nomberProfile)

@@ -51,7 +51,9 @@ public class IosTests
     public void ATouchOnAButtonPressesItWithoutLayingAnArrow()
     {
         Player p = Play.Level(0, ios: true);
-        p.Run("wait 0.5\ntouch began pause\nwait 0.1");
+        p.Run("wait 0.5\ntouch began pause");
+        Assert.False(ControllerInput.Pick);
+        p.Run("wait 0.1");
         Assert.NotNull(Play.One<PanelLevelMenu_iOS>());
         Assert.Empty(Host.Live<ArrowPlayer>());
         Assert.Contains("arrows left: 5", p.Do("show"));

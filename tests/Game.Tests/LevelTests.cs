@@ -84,6 +84,8 @@ public class LevelTests
         Assert.DoesNotContain(coins, c => new[] { (2, 5), (9, 5), (7, 7), (7, 8), (4, 8) }.Contains(ScreenPrint.TileOf(c)));
         Assert.True(MapFence.FenceIs(10, 3, MoveTo.left) && MapFence.FenceIs(4, 1, MoveTo.up));
         Assert.Contains("shows: backdrop 1", p.Do("show"));
+        p.Wait(0.25f);
+        Assert.InRange(Play.One<PointToHome>().arrow.localPosition.y, 0.4f, 0.6f);
 
         p = Play.Level(3);
         p.Wait(3f);
