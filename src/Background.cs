@@ -27,7 +27,7 @@ public class Background : MonoBehaviour
         objBack[id].eulerAngles = new Vector3(0f, 90f * i, 0f);
     }
 
-    void HhideAll()
+    void HideAll()
     {
         foreach (Transform t in objBack)
             GlobalBase.ShowObject(t, false);
@@ -42,7 +42,7 @@ public class Background : MonoBehaviour
     {
         // Uses the instance stored in Awake, and objBack needs an entry for every style index.
         int l = MapLevel.GetLevelStyle(level);
-        _this.HhideAll();
+        _this.HideAll();
         _this.Show(l);
         _this.RotateBack(l);
 

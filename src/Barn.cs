@@ -39,9 +39,9 @@ public class Barn : MonoBehaviour, IUnit, IUnitAction {
         Character sh = _mb as Character;
         if(sh!=null) {
             animationBarn.Play("enter");
-            GlobalBase.instance.SheepCountFinishh++;
+            GlobalBase.instance.SheepCountFinish++;
             GlobalBase.instance.sheepInFinish=true;
-            if(GlobalBase.instance.SheepCountFinishh+GlobalBase.instance.SheepCountRemove==GlobalBase.instance.SheepsCount) {
+            if(GlobalBase.instance.SheepCountFinish+GlobalBase.instance.SheepCountRemove==GlobalBase.instance.SheepsCount) {
                 PanelsInGameController.linkGo.ShowPanelLevelCompleted();
             }
             sh.RemoveCharacter();

@@ -140,7 +140,7 @@ public class CharacterSheep : Character
         if (!GlobalBase.instance.sheepInFinish)
         {
             ++GlobalBase.instance.SheepCountRemove;
-            if ((GlobalBase.instance.SheepCountFinishh
+            if ((GlobalBase.instance.SheepCountFinish
                  + GlobalBase.instance.SheepCountRemove) ==
                 GlobalBase.instance.SheepsCount)
             {

@@ -12,7 +12,7 @@ public static class Display
     public static event MyEventHandler EventReplaceResolution;
     
     //recalculates dimensions and position the camera-rendered ui
-    public static Rect GetRectForResolutuion(Vector3 point, float sizeX, float sizeY)
+    public static Rect GetRectForResolution(Vector3 point, float sizeX, float sizeY)
     {
         float x;
         float y;
@@ -54,7 +54,7 @@ public static class Display
         }
     }
     //call for all objects, which contained Rect, which dependent from ResolutionDisplay
-    public static void DoReplaceResalution()
+    public static void DoReplaceResolution()
     {
         UpdateFOV();
         if(EventReplaceResolution!=null)
@@ -92,7 +92,7 @@ public static class Display
         if(!ResolReplace && resolutionReplaceFram<Time.frameCount)
         {
             ResolReplace=true;
-            DoReplaceResalution();
+            DoReplaceResolution();
         }
     }
     //Check resolution on exists

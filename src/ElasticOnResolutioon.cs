@@ -21,13 +21,13 @@ public class ElasticOnResolutioon : MonoBehaviour
     {
         if(positionInEditor)
         {
-            ButtonAspesc();
+            ButtonAspect();
         }
     }
     
     private void UpdateResolution (object obj)
     {
-        ButtonAspesc();
+        ButtonAspect();
         PointToCamera();
     }
     //Look button to Camera
@@ -40,7 +40,7 @@ public class ElasticOnResolutioon : MonoBehaviour
         }
     }
     
-    private void ButtonAspesc()
+    private void ButtonAspect()
     {
         float x=Display.Width/buttonAspectPosition.x; //for up left corner * -1
         float y=Display.Height/buttonAspectPosition.y;

@@ -22,7 +22,7 @@ public class GameInitializing_PC : GameInitializing
             }
             Display.SetResolution(Profile.Settings.ResolutionWidth, Profile.Settings.ResolutionHeight, Profile.Settings.FullScreen);
         }
-        Display.DoReplaceResalution();
+        Display.DoReplaceResolution();
     }
     protected override void Update ()
     {

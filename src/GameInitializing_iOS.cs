@@ -12,7 +12,7 @@ public class GameInitializing_iOS : GameInitializing
     protected override void Awake ()
     {
         base.Awake();
-        Display.DoReplaceResalution();
+        Display.DoReplaceResolution();
     }
     
     protected override void Update ()

@@ -27,7 +27,7 @@ public class GlobalBase : MonoBehaviour
     //level1.1
     public int SheepsCount=0;
     public int SheepCountRemove=0;
-    public int SheepCountFinishh=0;
+    public int SheepCountFinish=0;
     public bool sheepInFinish;
     //level1.2 +
     public int EnemyCount=0;

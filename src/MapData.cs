@@ -85,9 +85,9 @@ public class MapData : MonoBehaviour
 
     public static void Clear() {
         if(_instance!=null) {
-            GameObject _srHolder=_instance.gameObject;
+            GameObject go=_instance.gameObject;
             _instance=null;
-            Destroy(_srHolder);
+            Destroy(go);
         }
     }
 }

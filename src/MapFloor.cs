@@ -27,7 +27,7 @@ public class MapFloor : MonoBehaviour, IUnit {
 	}
 
 	// Удаляет обьект пола из карты данных floorMonoBeh
-	public static void RemevoeFloorObject ( int x, int z ) {
+	public static void RemoveFloorObject ( int x, int z ) {
 		if ( MapData.instance.floorMonoBeh.ContainsKey ( new Vector3 ( (float)x, 0f, (float)z ) ) ) {
 			Destroy ( MapData.instance.floorMonoBeh[new Vector3 ( (float)x, 0f, (float)z )].gameObject );
 			MapData.instance.floorMonoBeh.Remove ( new Vector3 ( (float)x, 0f, (float)z ) );

@@ -67,7 +67,7 @@ public class MapLevel : MonoBehaviour {
                 GameObject unit=null;
                 if(tip==1) {unit = Load_Fence(x,z);}
                 if(tip==2) {unit = Load_Fence2(x,z);}
-                if(tip==3 || tip==4) {unit = Load_Cheracters(tip,s1);}
+                if(tip==3 || tip==4) {unit = Load_Characters(tip,s1);}
                 if(tip==5) {unit = Load_Hole(x,z);}
                 if(tip==6) {unit = (GameObject)Instantiate(prefHome[style]);}
                 if(tip==7) {unit = (GameObject)Instantiate(prefDeco[style]);}
@@ -119,19 +119,19 @@ public class MapLevel : MonoBehaviour {
 
     private void GeneratePositionsCoins() {
         if(ControllerScenes.GameModePlay) {
-            List<Vector3> posForCoind = new List<Vector3>();
+            List<Vector3> posForCoins = new List<Vector3>();
             for(int x=1;x<11;x++) {
                 for(int z=1;z<11;z++) {
                     if(!noPointForCoin[x, z]) {
-                        posForCoind.Add(new Vector3(x, 0.3f, z));
+                        posForCoins.Add(new Vector3(x, 0.3f, z));
                     }
                 }
             }
             for(int i=0;i<3;i++) {
                 GameObject coin=(GameObject)Instantiate(prefCoin);
-                int nPoss=UnityEngine.Random.Range(0, posForCoind.Count);
-                Vector3 v=posForCoind[nPoss];
-                posForCoind.Remove(v);
+                int nPoss=UnityEngine.Random.Range(0, posForCoins.Count);
+                Vector3 v=posForCoins[nPoss];
+                posForCoins.Remove(v);
                 coin.transform.position=v;
                 listLevelUnits.Add(coin);
             }
@@ -159,7 +159,7 @@ public class MapLevel : MonoBehaviour {
             return null;
         }
     }
-    GameObject Load_Cheracters(int tip, int s1) {
+    GameObject Load_Characters(int tip, int s1) {
         GameObject pref;
         if(tip==3)
             pref=(GameObject)Instantiate(prefSheep);

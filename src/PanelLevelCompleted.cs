@@ -74,7 +74,7 @@ public class PanelLevelCompleted : PanelInGame
     {
         ratingHowMuchRating = 1;
         if (GlobalBase.instance.SheepsCount != 0)
-            getSccoreSheep = Mathf.RoundToInt(((float)GlobalBase.instance.SheepCountFinishh / GlobalBase.instance.SheepsCount) * 100);
+            getSccoreSheep = Mathf.RoundToInt(((float)GlobalBase.instance.SheepCountFinish / GlobalBase.instance.SheepsCount) * 100);
         if (GlobalBase.instance.CoinsAmount != 0)
             getSccoreCoin = Mathf.RoundToInt(((float)GlobalBase.instance.CoinsAmountTake / GlobalBase.instance.CoinsAmount) * 100);
         if (GlobalBase.instance.EnemyCount != 0)

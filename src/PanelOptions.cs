@@ -50,10 +50,10 @@ public class PanelOptions : Panel
     {
         resolutionID = 0;
         int width = Profile.Settings.ResolutionWidth;
-        int hieght = Profile.Settings.ResolutionHeight;
+        int height = Profile.Settings.ResolutionHeight;
         for(int i =0; i < listResolutions.Length; i++)
         {
-            if (width == listResolutions[i].width && hieght == listResolutions[i].height)
+            if (width == listResolutions[i].width && height == listResolutions[i].height)
             {
                 resolutionID = i;
                 break;
@@ -103,11 +103,11 @@ public class PanelOptions : Panel
     void ClickOk(object obj)
     {
         int width = listResolutions[resolutionID].width;
-        int hieght = listResolutions[resolutionID].height;
+        int height = listResolutions[resolutionID].height;
         bool fullScreen1 = fullScreen;
-        if (width != Display.Width || hieght != Display.Height || fullScreen1 != Screen.fullScreen)
+        if (width != Display.Width || height != Display.Height || fullScreen1 != Screen.fullScreen)
         {
-            Display.SetResolution(width, hieght, fullScreen);
+            Display.SetResolution(width, height, fullScreen);
         }
         Profile.Settings.ResolutionWidth = listResolutions[resolutionID].width;
         Profile.Settings.ResolutionHeight = listResolutions[resolutionID].height;

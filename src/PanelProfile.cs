@@ -24,7 +24,7 @@ public class PanelProfile : Panel
         listButtoms[8].Click_Buttom += ClickButtomRemove;
         listButtoms[9].Click_Buttom += ClickButtomRemove;
         listButtoms[10].Click_Buttom += Exit;
-        float realPixel = Display.GetRectForResolutuion(panelElement[5].transform.position, 3.2f, 18).width / 15;
+        float realPixel = Display.GetRectForResolution(panelElement[5].transform.position, 3.2f, 18).width / 15;
         guiStyle.fontSize = Mathf.RoundToInt(realPixel);
         names = Profile.GetNames();
         ShowTicProf(Profile.ActiveProfile);
@@ -36,7 +36,7 @@ public class PanelProfile : Panel
     {
         base.Update();
         for (int i = 0; i < 5;i++)
-             namesPos[i] = Display.GetRectForResolutuion(panelElement[5+i].transform.position, 3.8f, 18);
+             namesPos[i] = Display.GetRectForResolution(panelElement[5+i].transform.position, 3.8f, 18);
         int prof = 0;
         for(int i = 0; i < names.Length; i++)
         {

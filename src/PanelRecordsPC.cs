@@ -10,7 +10,7 @@ public class PanelRecordsPC : Panel {
     protected override void Start() {
         base.Start();
         listButtoms[0].Click_Buttom += Exit;
-        Rect rect=Display.GetRectForResolutuion(panelElement[5].transform.position,3.2f,18);
+        Rect rect=Display.GetRectForResolution(panelElement[5].transform.position,3.2f,18);
         float defFontSize=rect.width/15;
         guiStyle.fontSize=Mathf.RoundToInt(defFontSize);
         useGUILayout=true;
@@ -41,8 +41,8 @@ public class PanelRecordsPC : Panel {
     protected override void Update() {
         base.Update();
         for(int i=0;i<5;i++) {
-            namesPos[i]=Display.GetRectForResolutuion(panelElement[5+i].transform.position,3.6f,18);
-            sccoresPos[i]=Display.GetRectForResolutuion(panelElement[0+i].transform.position,12f,18);
+            namesPos[i]=Display.GetRectForResolution(panelElement[5+i].transform.position,3.6f,18);
+            sccoresPos[i]=Display.GetRectForResolution(panelElement[0+i].transform.position,12f,18);
         }
     }
     private void Exit(object obj) {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ShowNomberLevel : MonoBehaviour {
     public My3DGuiNumber nomberLevel;
-    private float nomberLevelApha=0;
+    private float nomberLevelAlpha=0;
     private bool nomberLevelShow;
     private static ShowNomberLevel _this;
 
@@ -13,17 +13,17 @@ public class ShowNomberLevel : MonoBehaviour {
         ShowNomber();
     }
     public static void SetShow(int nomber) {
-        _this.nomberLevelApha=0;
+        _this.nomberLevelAlpha=0;
         _this.nomberLevelShow=true;
         _this.nomberLevel.SetNumber(ControllerScenes.GetTextNomberLevel(nomber));
         _this.nomberLevel.SetAlpha=0;
     }
     private void ShowNomber() {
         if(nomberLevelShow) {
-            nomberLevelApha+=Time.deltaTime/2.5f;
-            if(nomberLevelApha>0.5f && nomberLevelApha<1) { nomberLevel.SetAlpha=(nomberLevelApha-0.5f);}
-            if(nomberLevelApha>1.5f && nomberLevelApha<2) { nomberLevel.SetAlpha=(0.5f-(nomberLevelApha-1.5f));}
-            if(nomberLevelApha>2.5f) {
+            nomberLevelAlpha+=Time.deltaTime/2.5f;
+            if(nomberLevelAlpha>0.5f && nomberLevelAlpha<1) { nomberLevel.SetAlpha=(nomberLevelAlpha-0.5f);}
+            if(nomberLevelAlpha>1.5f && nomberLevelAlpha<2) { nomberLevel.SetAlpha=(0.5f-(nomberLevelAlpha-1.5f));}
+            if(nomberLevelAlpha>2.5f) {
                 nomberLevelShow=false;
                 nomberLevel.Reset();
             }

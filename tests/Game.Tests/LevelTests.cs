@@ -210,7 +210,7 @@ public class LevelTests
         Arrow(p, 8, 2, 0, 1);
         p.Wait(7.3f);
         Assert.Null(Sheep());
-        Assert.Equal(1, GlobalBase.instance.SheepCountFinishh);
+        Assert.Equal(1, GlobalBase.instance.SheepCountFinish);
         Assert.Null(Play.One<PanelLevelCompleted_PC>());
         p.Wait(1f);
         Assert.NotNull(Play.One<PanelLevelCompleted_PC>());
@@ -335,7 +335,7 @@ public class LevelTests
     {
         Player p = Play.Level(0);
         GlobalBase g = GlobalBase.instance;
-        g.SheepCountFinishh = 1;
+        g.SheepCountFinish = 1;
         g.CoinsAmountTake = coins;
         g.EnemyCount = wolves;
         g.EnemyCountRemove = wolvesRemoved;
@@ -352,7 +352,7 @@ public class LevelTests
         Player p = Play.Start("Levels", trial: trial);
         SceneSelectLevel.Level = 3;
         p.Frame();
-        GlobalBase.instance.SheepCountFinishh = 2;
+        GlobalBase.instance.SheepCountFinish = 2;
         PanelsInGameController.linkGo.ShowPanelLevelCompleted();
         p.Run("wait 1\nclick nextLevel\nwait 1");
         Assert.Equal(scene, Application.loadedLevelName);
