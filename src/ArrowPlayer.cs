@@ -13,7 +13,7 @@ public class ArrowPlayer : MonoBehaviour, IUnit, IUnitAction
 {
     /// <summary>
     /// Limit used for the counter display, where remaining = ARROW_MAX - ArrowCost; ArrowAdd checks
-    /// the same limit of 5.
+    /// the same limit.
     /// </summary>
     public const int ARROW_MAX = 5;
     private int posX, posZ;
@@ -285,7 +285,7 @@ public class ArrowPlayer : MonoBehaviour, IUnit, IUnitAction
         bool t = false;
         if (!SceneLevels.thisLink.arrowInfinitely)
         {
-            if (ArrowCost < 5) t = true;
+            if (ArrowCost < ARROW_MAX) t = true;
             else Sound.Play(ControllerAudio.thisLink.clipArrowEnd);
         }
         else t = true;

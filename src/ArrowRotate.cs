@@ -28,8 +28,8 @@ public class ArrowRotate : MonoBehaviour,IUnit,IUnitAction {
             time+=Time.deltaTime;
             if(time>3) {
                 time=0;
-                if((int)arrowTo<3) {
-                    arrowTo=(MoveTo)((int)arrowTo+1);
+                if(arrowTo<MoveTo.left) {
+                    arrowTo=arrowTo+1;
                 } else {
                     arrowTo=MoveTo.up;
                 }

@@ -26,7 +26,7 @@ public class ControllerArrows:MonoBehaviour
     private void Start ()
     {
         
-        my3DGuiNumberArrow.SetNumber(5);
+        my3DGuiNumberArrow.SetNumber(ArrowPlayer.ARROW_MAX);
         if(SceneLevels.thisLink.arrowInfinitely)
         {
             Transform[] transforms=my3DGuiNumberArrow.gameObject.GetComponentsInChildren<Transform>();
@@ -70,7 +70,7 @@ public class ControllerArrows:MonoBehaviour
     {
         if(!SceneLevels.thisLink.arrowInfinitely)
         {
-            if(ArrowPlayer.ArrowCost==5)
+            if(ArrowPlayer.ArrowCost==ArrowPlayer.ARROW_MAX)
             {
                 if(!arrowAlphaS)
                 {

@@ -115,8 +115,8 @@ public static class Display
         {
             const float minFOV=9.6f;//if aphect 16:9
             const float maxFOV=13.6f;//if aphect 5:4
-            const float dAspect=1.777778f-1.25f;
-            float a=(Aspect-1.25f)/dAspect;
+            const float dAspect=ASPECT_MAX-ASPECT_MIN;
+            float a=(Aspect-ASPECT_MIN)/dAspect;
             float fov=Mathf.Lerp(maxFOV, minFOV, a);
             Camera.mainCamera.fov=fov;
         }

@@ -120,7 +120,7 @@ public class MapFence : MonoBehaviour, IUnit {
 		int z = move.RetZ;
 		MoveTo to = MoveTo.zero;
 		
-		if ( move.Direction == 0 ) {
+		if ( move.Direction == MoveTo.up ) {
 			if ( !FenceIs ( x, z, MoveTo.up ) ) {
 				to = MoveTo.up;
 			}

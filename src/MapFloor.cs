@@ -66,7 +66,7 @@ public class MapFloor : MonoBehaviour, IUnit {
 		int z = move.RetZ;
 		MoveTo to = MoveTo.zero;
 		
-		if ( move.Direction == 0 ) {
+		if ( move.Direction == MoveTo.up ) {
 			if ( FloorIs ( x, z - 1 ) ) {
 				to = MoveTo.up;
 			}
