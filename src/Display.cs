@@ -84,7 +84,7 @@ public static class Display
     
     public static float Aspect
     {
-        get {return (float)Screen.width/(float)Screen.height;}
+        get {return (float)Screen.width/Screen.height;}
     }
     //recomendet call from global update
     public static void UpdateReplaceResolution()

@@ -11,8 +11,7 @@ public class MapData : MonoBehaviour
     {
         get {
             if (_instance == null) {
-                GameObject o=new GameObject("MapData");
-                _instance = o.AddComponent<MapData>();
+                _instance = new GameObject("MapData").AddComponent<MapData>();
                 
             }
             return _instance;

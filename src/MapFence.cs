@@ -70,10 +70,10 @@ public class MapFence : MonoBehaviour, IUnit {
 
 	// Проверяет есть ли забор при движении в определенном направлении
 	public static bool FenceIs ( int x, int z, MoveTo to ) {
-		bool flag = MapData.instance.fence[(int)to].ContainsKey ( new Vector3 ( (float)x, 0f, (float)z ) );
+		bool flag = MapData.instance.fence[(int)to].ContainsKey ( new Vector3 ( x, 0f, z ) );
 		
 		if ( !flag ) {
-			flag = MapData.instance.hideFence[(int)to].ContainsKey ( new Vector3 ( (float)x, 0f, (float)z ) );
+			flag = MapData.instance.hideFence[(int)to].ContainsKey ( new Vector3 ( x, 0f, z ) );
 		}
 		
 		return flag;
@@ -81,36 +81,36 @@ public class MapFence : MonoBehaviour, IUnit {
 	
 	// Есди скрытый забор
 	public static void HideFenceSet ( int x, int z ) {
-		if ( !MapData.instance.hideFence[0].ContainsKey ( new Vector3 ( (float)x, 0f, z + 1 ) ) ) {
-			MapData.instance.hideFence[0].Add ( new Vector3 ( (float)x, 0f, z + 1 ), true );
+		if ( !MapData.instance.hideFence[0].ContainsKey ( new Vector3 ( x, 0f, z + 1 ) ) ) {
+			MapData.instance.hideFence[0].Add ( new Vector3 ( x, 0f, z + 1 ), true );
 		}
 		
-		if ( !MapData.instance.hideFence[2].ContainsKey ( new Vector3 ( (float)x, 0f, z - 1 ) ) ) {
-			MapData.instance.hideFence[2].Add ( new Vector3 ( (float)x, 0f, z - 1 ), true );
+		if ( !MapData.instance.hideFence[2].ContainsKey ( new Vector3 ( x, 0f, z - 1 ) ) ) {
+			MapData.instance.hideFence[2].Add ( new Vector3 ( x, 0f, z - 1 ), true );
 		}
 
-		if ( !MapData.instance.hideFence[1].ContainsKey ( new Vector3 ( x + 1, 0f, (float)z ) ) ) {
-			MapData.instance.hideFence[1].Add ( new Vector3 ( x + 1, 0f, (float)z ), true );
+		if ( !MapData.instance.hideFence[1].ContainsKey ( new Vector3 ( x + 1, 0f, z ) ) ) {
+			MapData.instance.hideFence[1].Add ( new Vector3 ( x + 1, 0f, z ), true );
 		}
 		
-		if ( !MapData.instance.hideFence[3].ContainsKey ( new Vector3 ( x - 1, 0f, (float)z ) ) ) {
-			MapData.instance.hideFence[3].Add ( new Vector3 ( x - 1, 0f, (float)z ), true );
+		if ( !MapData.instance.hideFence[3].ContainsKey ( new Vector3 ( x - 1, 0f, z ) ) ) {
+			MapData.instance.hideFence[3].Add ( new Vector3 ( x - 1, 0f, z ), true );
 		}
 	}
 	
 	public static void HideFenceDel ( int x, int z ) {
-		if ( MapData.instance.hideFence[0].ContainsKey ( new Vector3 ( (float)x, 0f, z + 1 ) ) ) {
-			MapData.instance.hideFence[0].Remove ( new Vector3 ( (float)x, 0f, z + 1 ) );
+		if ( MapData.instance.hideFence[0].ContainsKey ( new Vector3 ( x, 0f, z + 1 ) ) ) {
+			MapData.instance.hideFence[0].Remove ( new Vector3 ( x, 0f, z + 1 ) );
 		}
-		if ( MapData.instance.hideFence[2].ContainsKey ( new Vector3 ( (float)x, 0f, z - 1 ) ) ) {
-			MapData.instance.hideFence[2].Remove ( new Vector3 ( (float)x, 0f, z - 1 ) );
+		if ( MapData.instance.hideFence[2].ContainsKey ( new Vector3 ( x, 0f, z - 1 ) ) ) {
+			MapData.instance.hideFence[2].Remove ( new Vector3 ( x, 0f, z - 1 ) );
 		}
 		
-		if ( MapData.instance.hideFence[1].ContainsKey ( new Vector3 ( x + 1, 0f, (float)z ) ) ) {
-			MapData.instance.hideFence[1].Remove ( new Vector3 ( x + 1, 0f, (float)z ) );
+		if ( MapData.instance.hideFence[1].ContainsKey ( new Vector3 ( x + 1, 0f, z ) ) ) {
+			MapData.instance.hideFence[1].Remove ( new Vector3 ( x + 1, 0f, z ) );
 		}
-		if ( MapData.instance.hideFence[3].ContainsKey ( new Vector3 ( x - 1, 0f, (float)z ) ) ) {
-			MapData.instance.hideFence[3].Remove ( new Vector3 ( x - 1, 0f, (float)z ) );
+		if ( MapData.instance.hideFence[3].ContainsKey ( new Vector3 ( x - 1, 0f, z ) ) ) {
+			MapData.instance.hideFence[3].Remove ( new Vector3 ( x - 1, 0f, z ) );
 		}
 	}
 

@@ -10,9 +10,7 @@ public class MapFloor : MonoBehaviour, IUnit {
 		_transform = transform;
 		
 		int x, z;
-		var o = _transform.position;
-		
-		x = Mathf.RoundToInt( o.x );
+		x = Mathf.RoundToInt( _transform.position.x );
 		z = Mathf.RoundToInt( _transform.position.z );
 		
 		vector3 = new Vector3( x, 0, z );
@@ -28,9 +26,9 @@ public class MapFloor : MonoBehaviour, IUnit {
 
 	// Удаляет обьект пола из карты данных floorMonoBeh
 	public static void RemoveFloorObject ( int x, int z ) {
-		if ( MapData.instance.floorMonoBeh.ContainsKey ( new Vector3 ( (float)x, 0f, (float)z ) ) ) {
-			Destroy ( MapData.instance.floorMonoBeh[new Vector3 ( (float)x, 0f, (float)z )].gameObject );
-			MapData.instance.floorMonoBeh.Remove ( new Vector3 ( (float)x, 0f, (float)z ) );
+		if ( MapData.instance.floorMonoBeh.ContainsKey ( new Vector3 ( x, 0f, z ) ) ) {
+			Destroy ( MapData.instance.floorMonoBeh[new Vector3 ( x, 0f, z )].gameObject );
+			MapData.instance.floorMonoBeh.Remove ( new Vector3 ( x, 0f, z ) );
 		}
 	}
 	
@@ -43,7 +41,7 @@ public class MapFloor : MonoBehaviour, IUnit {
 	
 	// Проверяет есть ли пол на локации
 	public static bool FloorIs ( int x ,int z ) {
-		return MapData .instance.floor.ContainsKey ( new Vector3( (float)x, 0f, (float)z ) );
+		return MapData .instance.floor.ContainsKey ( new Vector3( x, 0f, z ) );
 	}
 	
 	//Уставновка пола на карте

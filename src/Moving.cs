@@ -122,10 +122,7 @@ public abstract class Moving : MonoBehaviour
     {
         // Snaps to the tile last given to SetPositionGoTo and forces y to 0, discarding any
         // overshoot from the step.
-        int _stepComP = posGoToX;
-        int _stepComZ = posGoToZ;
-        _transform.position = new Vector3(_stepComP, 0f,
-        _stepComZ);
+        _transform.position = new Vector3(posGoToX, 0f, posGoToZ);
     }
 
     public void SetPositionGoTo(int x, int z)

@@ -104,8 +104,7 @@ public class PanelOptions : Panel
     {
         int width = listResolutions[resolutionID].width;
         int height = listResolutions[resolutionID].height;
-        bool fullScreen1 = fullScreen;
-        if (width != Display.Width || height != Display.Height || fullScreen1 != Screen.fullScreen)
+        if (width != Display.Width || height != Display.Height || fullScreen != Screen.fullScreen)
         {
             Display.SetResolution(width, height, fullScreen);
         }

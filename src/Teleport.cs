@@ -33,9 +33,7 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction {
 		_transform = transform;
 		
 		int x, z;
-		var o = _transform.position;
-		
-		x = Mathf.RoundToInt ( o.x );
+		x = Mathf.RoundToInt ( _transform.position.x );
 		z = Mathf.RoundToInt ( _transform.position.z );
 		
 		_transform.position = new Vector3 ( x, 0, z );
